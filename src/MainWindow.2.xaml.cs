@@ -290,11 +290,11 @@ public partial class MainWindow : Window
                 GetComboTag(ProjectLanguageComboBox),
                 GetComboTag(ProjectDifficultyComboBox),
                 ProjectTargetAudienceTextBox.Text.Trim(),
-                WantExplanations: true,
+                IncludeExplanations: true,
                 AdditionalInstructions: "Replace this question with a different question covering the same subject area: " + selected.Question,
-                Quantity: 1,
+                Count: 1,
                 ExistingQuestions: QuizQuestions.Where(question => !ReferenceEquals(question, selected)).Select(question => question.Question).ToList(),
-                StartNumber: 0);
+                QuestionNumber: 0);
             var generated = await CurrentQuizProvider.GenerateAsync(apiKey, generationRequest, CancellationToken.None);
             // If the provider returns an empty list, indexing throws and the catch block shows the
             // error.
@@ -348,7 +348,7 @@ public partial class MainWindow : Window
             return;
         }
 
-        // The item is reset to the not-generated state so that RunGenerationAsync treats it as
+        // The item is reset to the not-generated state so that GenerateImagesAsync treats it as
         // pending.
         item.ImageGenerated = false;
         item.AltText = string.Empty;
@@ -356,7 +356,7 @@ public partial class MainWindow : Window
         SetQuestionImageControlsRunning(true);
         try
         {
-            await RunGenerationAsync(new[] { item }, automaticRetry: false);
+            await GenerateImagesAsync(new[] { item }, isRetry: false);
             LoadQuestionEditor(selected);
         }
         finally

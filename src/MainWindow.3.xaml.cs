@@ -51,9 +51,9 @@ public partial class MainWindow : Window
     /// </summary>
     private async void MainWindow_Closing(object? sender, CancelEventArgs e)
     {
-        // Key edits reach the session store before any early return. With persist: false, nothing
-        // is written to disk here.
-        PersistEditedApiKey(persist: false);
+        // A pending key edit is saved to the key file before any early return. With showErrors:
+        // false, a failed save shows no message while the window closes.
+        PersistEditedApiKey(showErrors: false);
 
         if (_allowWindowClose)
             return;
@@ -285,7 +285,7 @@ public partial class MainWindow : Window
         if (!_uiReady)
             return;
 
-        PersistEditedApiKey(persist: true);
+        PersistEditedApiKey(showErrors: true);
         ConfigureProviderTechnicalOptions();
         UpdateProviderInfo();
         UpdateTechnicalSummary();
@@ -396,7 +396,7 @@ public partial class MainWindow : Window
 
     private void ApiKeyInput_LostFocus(object sender, RoutedEventArgs e)
     {
-        PersistEditedApiKey(persist: true);
+        PersistEditedApiKey(showErrors: true);
     }
 
     private void BrowseKeyFileButton_Click(object sender, RoutedEventArgs e)
@@ -410,7 +410,7 @@ public partial class MainWindow : Window
         };
 
         if (dialog.ShowDialog(this) == true)
-            TryLoadKeyFile(dialog.FileName, manualSelection: true);
+            TryLoadKeyFile(dialog.FileName, showErrors: true);
     }
 
     private void BrowseOutputFolderButton_Click(object sender, RoutedEventArgs e)
@@ -596,7 +596,7 @@ public partial class MainWindow : Window
             }
         }
 
-        await RunGenerationAsync(items, false);
+        await GenerateImagesAsync(items, false);
     }
 
     private async void RetryFailedButton_Click(object sender, RoutedEventArgs e)
@@ -620,7 +620,7 @@ public partial class MainWindow : Window
             item.ErrorMessage = string.Empty;
         }
 
-        await RunGenerationAsync(failedItems, true);
+        await GenerateImagesAsync(failedItems, true);
     }
 
     private void StopButton_Click(object sender, RoutedEventArgs e)
@@ -634,269 +634,6 @@ public partial class MainWindow : Window
         StatusTextBlock.Text = L("Leállítás folyamatban…");
         Log("Leállítás kérve. A futó API-hívás megszakítása folyamatban.");
         _generationCancellation.Cancel();
-    }
-
-    /// <summary>
-    /// Re-entry guard. A non-null token source means a run is already active, and the finally block
-    /// always clears it, so a failed run cannot block later ones.
-    /// </summary>
-    private async Task RunGenerationAsync(IReadOnlyList<GenerationItem> targetItems, bool isRetry)
-    {
-        if (_generationCancellation != null)
-            return;
-
-        if (!ValidateProviderAndPrompt())
-            return;
-
-        if (!ValidateJsonExportSettings())
-            return;
-
-        var provider = CurrentProvider;
-        var apiKey = EffectiveApiKey;
-        var options = GetCurrentGenerationOptions();
-        // An empty delay box means no pause between items, and negative values are clamped to zero
-        // below.
-        var retryDelay = string.IsNullOrWhiteSpace(RetryDelayTextBox.Text) ? 0.0 : ParseNumber(RetryDelayTextBox.Text);
-        retryDelay = Math.Max(0.0, retryDelay);
-
-        _generationCancellation = new CancellationTokenSource();
-        var cancellationToken = _generationCancellation.Token;
-
-        SetGenerationRunning(true);
-
-        var stopped = false;
-        var generationSucceeded = false;
-        var total = targetItems.Count;
-
-        try
-        {
-            // A retry keeps the progress bar where the previous run left it. Only a fresh run
-            // resets it.
-            if (!isRetry)
-            {
-                GenerationProgressBar.IsIndeterminate = false;
-                GenerationProgressBar.Value = 0;
-            }
-
-            // A run with no items still continues to the JSON export and auto-save below, so
-            // existing images can be exported without generating anything.
-            if (total == 0)
-            {
-                Log("Nem szerepel generálási tételként kép a jelenlegi beállítások alapján. A meglévő képek JSON exportja folytatódhat.");
-            }
-            else
-            {
-                Log(LF("{0} kimenetre {1}{2} generálása indult.", provider.DisplayName, total, isRetry ? " használata" : string.Empty));
-                if (!isRetry)
-                    Log(LF("Első fájlnév: {0}", targetItems[0].FileName));
-
-                GenerationSummaryTextBlock.Text = string.Empty;
-
-                for (var index = 0; index < total; index++)
-                {
-                    var item = targetItems[index];
-
-                    // Cancellation is checked before each item starts. An item skipped this way
-                    // keeps its previous status.
-                    if (cancellationToken.IsCancellationRequested)
-                        break;
-
-                    item.Status = "● Generálás";
-                    item.Attempts = 0;
-                    item.ErrorMessage = string.Empty;
-                    GenerationProgressBar.Value = (double)index * 100 / total;
-                    StatusTextBlock.Text = LF("Generálás: {0}/{1} — {2}", index + 1, total, item.FileName);
-
-                    var willRetrySoon = false;
-
-                    try
-                    {
-                        // Items without jobs write one image named after the question. Items with
-                        // jobs write each job's own path, and the directories for those paths are
-                        // created on demand.
-                        if (item.Jobs.Count == 0)
-                        {
-                            var alreadyExists = File.Exists(item.FullPath);
-
-                            if (alreadyExists)
-                            {
-                                Log(LF("{0}: a célkép már létezik, generálás kihagyva.", item.FileName));
-                            }
-                            else
-                            {
-                                var bytes = await ExecuteProviderOperationWithRetryAsync(
-                                    item,
-                                    "a kép generálása",
-                                    () => provider.GenerateImageAsync(apiKey, item.Question, options, cancellationToken),
-                                    cancellationToken);
-
-                                await File.WriteAllBytesAsync(item.FullPath, bytes, cancellationToken);
-                            }
-
-                            item.ImageGenerated = true;
-                        }
-                        else
-                        {
-                            foreach (var job in item.Jobs)
-                            {
-                                // A job whose output element does not parse fails the whole item
-                                // as an error; the remaining jobs of that item are not attempted.
-                                if (!QuizBundleService.TryParseOutputElement(job.OutputElement, out _, out var localPath))
-                                    throw new InvalidDataException("A közvetlen célfájl útvonala nem érvényes.");
-
-                                var outputPath = Path.GetFullPath(localPath);
-
-                                if (File.Exists(outputPath))
-                                {
-                                    Log(LF("{0}: a célkép már létezik, generálás kihagyva.", job.FileName));
-                                }
-                                else
-                                {
-                                    var bytes = await ExecuteProviderOperationWithRetryAsync(
-                                        item,
-                                        string.Equals(job.Asset, QuizBundleService.AnswerImageAsset, StringComparison.OrdinalIgnoreCase)
-                                            ? "a válaszopció generálása"
-                                            : "a kérdéshez tartozó kép generálása",
-                                        () => provider.GenerateImageAsync(apiKey, job.ImagePrompt, options, cancellationToken),
-                                        cancellationToken);
-
-                                    var directory = Path.GetDirectoryName(outputPath);
-                                    if (!string.IsNullOrWhiteSpace(directory))
-                                        Directory.CreateDirectory(directory);
-
-                                    await File.WriteAllBytesAsync(outputPath, bytes, cancellationToken);
-                                }
-
-                                // An existing file also counts as produced, so rerunning after a
-                                // partial failure only generates the missing jobs.
-                                job.ImageExists = true;
-                                job.ImagePath = outputPath;
-                            }
-
-                            item.ImageGenerated = true;
-                        }
-                    }
-                    catch (OperationCanceledException)
-                    {
-                        item.Status = "■ Leállítva";
-                        item.ErrorMessage = "A generálás le lett állítva.";
-                        stopped = true;
-                        break;
-                    }
-                    catch (Exception ex)
-                    {
-                        item.Status = "✕ Hiba";
-                        item.ErrorMessage = CompactError(ex.Message);
-                        Log(LF("HIBA [{0}]: {1}", item.FileName, item.ErrorMessage));
-                    }
-
-                    // Example: with 4 items, finishing index 1 sets the bar to 50.
-                    GenerationProgressBar.Value = (double)(index + 1) * 100 / total;
-
-                    // No pause after the last item. willRetrySoon is never set to true here, so
-                    // the pause depends only on position and delay.
-                    if (index < total - 1 && retryDelay > 0 && !willRetrySoon)
-                    {
-                        StatusTextBlock.Text = LF("Várakozás {0} mp kérések között…", retryDelay.ToString("0.#"));
-
-                        try
-                        {
-                            await Task.Delay(TimeSpan.FromSeconds(retryDelay), cancellationToken);
-                        }
-                        catch (OperationCanceledException)
-                        {
-                            stopped = true;
-                            break;
-                        }
-                    }
-                }
-            }
-
-            // Counts cover every row in GenerationItems, not just the target items, so on a retry
-            // the summary includes rows from the earlier run.
-            var success = GenerationItems.Count(i => i.Status == "✔ Kész");
-            var errors = GenerationItems.Count(i => i.Status == "✕ Hiba");
-            var cancelled = GenerationItems.Count(i => i.Status == "■ Leállítva");
-            var waiting = GenerationItems.Count(i => i.Status == "⏳ Várakozik");
-
-            if (stopped)
-            {
-                // Rows left mid-flight when the loop broke out are marked stopped, so none keeps a
-                // running status after the run.
-                foreach (var pending in GenerationItems.Where(i => i.Status == "● Generálás" || i.Status == "↻ Újrapróbálás"))
-                {
-                    pending.Status = "■ Leállítva";
-                    pending.ErrorMessage = "A generálás le lett állítva.";
-                }
-
-                GenerationProgressBar.Value = 0;
-                StatusTextBlock.Text = L("A generálás le lett állítva.");
-                // The stopped count is recomputed after the loop above, while the cancelled
-                // variable still holds the value from before it.
-                GenerationSummaryTextBlock.Text = LF("Elkészült: {0} | Hiba: {1} | Leállítva: {2}", success, errors, GenerationItems.Count(i => i.Status == "■ Leállítva"));
-                Log("A generálás a felhasználó kérésére megszakadt.");
-            }
-            else
-            {
-                if (total > 0)
-                {
-                    GenerationProgressBar.Value = 100;
-                    StatusTextBlock.Text = LF("Kész. Sikeres: {0}, hibás: {1}", success, errors);
-                    GenerationSummaryTextBlock.Text = LF("Összes: {0} | Kész: {1} | Hiba: {2} | Leállítva: {3} | Várakozik: {4}", total, success, errors, cancelled, waiting);
-                    Log(LF("A képgenerálás befejeződött. Sikeres: {0}, hiba: {1}.", success, errors));
-                }
-                else
-                {
-                    GenerationProgressBar.Value = 0;
-                    StatusTextBlock.Text = L("JSON export folyamatban.");
-                    GenerationSummaryTextBlock.Text = L("Generálási tétel nincs kijelölve.");
-                }
-            }
-
-            var exportSucceeded = true;
-
-            // JSON export is skipped after a stop. Its outcome feeds into success, so a failed
-            // export blocks the auto-save.
-            if (IsJsonGenerationEnabled
-                && !cancellationToken.IsCancellationRequested
-                && CanExportProjectJson())
-            {
-                exportSucceeded = ExportProjectJson(showWarnings: false);
-            }
-
-            // Auto-save needs a fully clean run: no stop, errors, stopped or waiting rows, every
-            // target item counted as done, and a successful export.
-            generationSucceeded = !stopped
-                                  && errors == 0
-                                  && cancelled == 0
-                                  && waiting == 0
-                                  && (total == 0 || success == total)
-                                  && exportSucceeded;
-
-            if (generationSucceeded && AutoSaveAfterGenerationCheckBox.IsChecked == true)
-            {
-                // Auto-save only overwrites an existing project file. It never opens a dialog to
-                // pick a new path.
-                if (!string.IsNullOrWhiteSpace(_currentProjectPath))
-                {
-                    var saved = await SaveProjectAsync(_currentProjectPath!);
-                    if (saved)
-                        Log(L("A projekt automatikusan elmentve a sikeres generálás után."));
-                }
-                else
-                {
-                    Log(L("Automatikus mentés kihagyva: a projekt még nem lett elmentve."));
-                }
-            }
-        }
-        finally
-        {
-            // Runs even when validation or export throws, so buttons re-enable and a new run can
-            // start.
-            SetGenerationRunning(false);
-            _generationCancellation?.Dispose();
-            _generationCancellation = null;
-        }
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using Microsoft.Win32;
-using QuizImageGenerator.Helpers;
 using QuizImageGenerator.Models;
 using QuizImageGenerator.Providers;
 using QuizImageGenerator.Services;

@@ -92,7 +92,7 @@ public partial class MainWindow : Window
             provider.ModelDescription,
             jsonModelText,
             CurrentInstructionStyleName,
-            BuildTechnicalSummary(generationOptions, includeDescriptionModel: false)));
+            BuildTechnicalSummary(generationOptions, includeProvider: false)));
         // The estimate includes the alt-text cost whenever descriptions will be collected, not
         // only when JSON is written. For example, 0.067 per Gemini image plus 0.0006 for alt text
         // over 10 items logs about $0.676.
@@ -158,7 +158,7 @@ public partial class MainWindow : Window
                         var generatedImage = await ExecuteProviderOperationWithRetryAsync(
                             item,
                             "képgenerálás",
-                            () => provider.GenerateImageAsync(
+                            () => provider.GenerateAsync(
                                 apiKey,
                                 prompt,
                                 itemOptions,
@@ -194,10 +194,11 @@ public partial class MainWindow : Window
                             var generatedAltText = await ExecuteProviderOperationWithRetryAsync(
                                 item,
                                 "képleírás",
-                                () => descriptionProvider.AnalyzeImageAsync(
+                                () => descriptionProvider.DescribeAsync(
                                     apiKey,
-                                    AltTextService.BuildPrompt(item.Question),
+                                    item.Question,
                                     analysisImage,
+                                    "jpeg",
                                     cancellationToken),
                                 cancellationToken);
 

@@ -61,18 +61,6 @@ public partial class MainWindow : Window
     public ObservableCollection<QuizQuestionPreviewItem> QuestionPreviewItems { get; } = new();
     public ObservableCollection<Models.QuizQuestion> QuizQuestions { get; } = new();
 
-    /// <summary>
-    /// Any selection other than the Gemini display name, including no selection, falls back to
-    /// OpenAI.
-    /// </summary>
-    private IQuizQuestionProvider CurrentQuizProvider => (ProviderComboBox?.SelectedItem as string) == AiProviderService.DisplayName(AiProviderService.Gemini)
-        ? _geminiQuizProvider
-        : _openAiQuizProvider;
-
-    private string CurrentProviderDisplayName => (ProviderComboBox?.SelectedItem as string) == AiProviderService.DisplayName(AiProviderService.Gemini)
-        ? AiProviderService.DisplayName(AiProviderService.Gemini)
-        : AiProviderService.DisplayName(AiProviderService.OpenAi);
-
     public MainWindow()
     {
         LocalizationService.Initialize();
@@ -223,7 +211,7 @@ public partial class MainWindow : Window
         // texts happens either way.
         if (!string.Equals(LocalizationService.CurrentCode, code, StringComparison.Ordinal))
         {
-            LocalizationService.SetLanguage(code, saveChoice: true);
+            LocalizationService.SetLanguage(code, persist: true);
         }
 
         LocalizationService.ApplyTo(this);

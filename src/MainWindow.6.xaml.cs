@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 using System.Windows.Documents;
 using System.Windows.Input;
 using SysColor = System.Windows.Media.Color;
@@ -186,6 +187,20 @@ public partial class MainWindow : Window
         BuildExportWorkspace();
         BuildSettingsWorkspace();
 
+        // Hungarian catalog texts, which ApplyTo translates like the rest of the window.
+        var help = CreateStack();
+        foreach (var (heading, text) in new[]
+                 {
+                     ("A munka menete", "1. A Projekt oldalon adja meg a kvíz címét, témáját, nyelvét és a kérdések számát.\n2. A Kérdések oldalon ellenőrizze és szükség esetén szerkessze a kérdéseket.\n3. A Képek oldalon hozza létre vagy cserélje a képeket, és ellenőrizze a képleírásokat.\n4. Az Export oldalon készítsen RapidQuizMaker JSON- vagy ZIP-csomagot."),
+                     ("API-kulcs és mentés", "A Beállítások oldalon válasszon OpenAI vagy Google Gemini szolgáltatót, majd adja meg a saját API-kulcsát. A külső szolgáltató díjat számíthat fel. A Studio-projektet rendszeresen mentse el, és az MI által létrehozott tartalmat közzététel előtt ellenőrizze.")
+                 })
+        {
+            help.Children.Add(new TextBlock { Text = heading, FontWeight = FontWeights.Bold, Margin = new Thickness(0, 8, 0, 4) });
+            help.Children.Add(new TextBlock { Text = text, TextWrapping = TextWrapping.Wrap });
+        }
+
+        HelpWorkspace.Content = help;
+
         UpdatesWorkspace.Content = CreateStack(CurrentVersionTextBlock);
 
         PrivacyNoticeTextBlock.TextWrapping = TextWrapping.Wrap;
@@ -225,20 +240,21 @@ public partial class MainWindow : Window
     private StackPanel BuildNavigation()
     {
         // Every navigation button, including the four inside the Information expander, goes to the
-        // same NavigationButton_Click. The handler has to work out the target from the sender.
-        foreach (var button in new[]
+        // same NavigationButton_Click, which reads the target workspace from the button's Tag.
+        foreach (var (button, target) in new[]
                  {
-                     NavProjectButton,
-                     NavQuestionsButton,
-                     NavImagesButton,
-                     NavExportButton,
-                     NavSettingsButton,
-                     NavHelpButton,
-                     NavUpdatesButton,
-                     NavPrivacyButton,
-                     NavLicenseButton
+                     (NavProjectButton, "project"),
+                     (NavQuestionsButton, "questions"),
+                     (NavImagesButton, "images"),
+                     (NavExportButton, "export"),
+                     (NavSettingsButton, "settings"),
+                     (NavHelpButton, "help"),
+                     (NavUpdatesButton, "updates"),
+                     (NavPrivacyButton, "privacy"),
+                     (NavLicenseButton, "license")
                  })
         {
+            button.Tag = target;
             button.Margin = new Thickness(0, 2, 0, 2);
             // Stretching the content lets the count text blocks inside the Questions and Images
             // rows sit at the far right of the button.
@@ -285,6 +301,18 @@ public partial class MainWindow : Window
         ProjectTargetAudienceTextBox.TextChanged += QuizCostInput_TextChanged;
         ProjectExplanationComboBox.SelectionChanged += QuizCostSelection_Changed;
 
+        // The tags are what the quiz request and the project file carry; the custom item's tag is
+        // sent as the LANGUAGE line of the prompt. The start values match ResetProject's.
+        AddItems(ProjectLanguageComboBox,
+            ("Magyar", "Hungarian"), ("Angol", "English"), ("Német", "German"), ("Spanyol", "Spanish"),
+            ("Francia", "French"), ("Orosz", "Russian"), ("Olasz", "Italian"),
+            ("Egyéb – az instrukció szerint", "As specified in the additional instructions"));
+        AddItems(ProjectDifficultyComboBox, ("Könnyű", "Easy"), ("Közepes", "Medium"), ("Nehéz", "Hard"));
+        AddItems(ProjectExplanationComboBox, ("Készüljön", "true"), ("Ne készüljön", "false"));
+        ProjectDifficultyComboBox.SelectedIndex = 1;
+        ProjectExplanationComboBox.SelectedIndex = 0;
+        ProjectQuestionCountTextBox.Text = "20";
+
         ProjectAdditionalInstructionsTextBox.AcceptsReturn = true;
         ProjectAdditionalInstructionsTextBox.TextWrapping = TextWrapping.Wrap;
         ProjectAdditionalInstructionsTextBox.Height = 80;
@@ -310,6 +338,9 @@ public partial class MainWindow : Window
 
         ProjectSaveStatusBorder.Child = ProjectSaveStatusTextBlock;
 
+        var questionsButton = CreateButton("Questions", NavigationButton_Click);
+        questionsButton.Tag = "questions";
+
         ProjectWorkspace.Content = CreateStack(
             Labeled("Title", ProjectTitleTextBox),
             Labeled("Topic", ProjectTopicTextBox),
@@ -332,12 +363,15 @@ public partial class MainWindow : Window
             CreateButton("New project", NewProjectButton_Click),
             CreateButton("Save project", SaveProjectButton_Click),
             ProjectSaveStatusBorder,
-            CreateButton("Questions", NavigationButton_Click));
+            questionsButton);
     }
 
     private void BuildQuestionsWorkspace()
     {
+        QuizQuestionsDataGrid.SelectionMode = DataGridSelectionMode.Single;
         QuizQuestionsDataGrid.SelectionChanged += QuizQuestionsDataGrid_SelectionChanged;
+        SetUpGrid(QuizQuestionsDataGrid, QuizQuestions,
+            ("#", "Number"), ("Állapot", "ReviewStatus"), ("Kérdés", "Question"), ("Kép", "ImageStatus"));
 
         QuestionEditorTextBox.AcceptsReturn = true;
         QuestionEditorTextBox.TextWrapping = TextWrapping.Wrap;
@@ -439,6 +473,12 @@ public partial class MainWindow : Window
             comboBox.SelectionChanged += TechnicalSetting_SelectionChanged;
         }
 
+        // GetComboText reads the ratio from the content. Each ratio and its portrait swap must be
+        // one that Gemini accepts, which rules out 21:9.
+        AddItems(AspectRatioComboBox, ("1:1", null), ("3:2", null), ("16:9", null));
+        AddItems(OrientationComboBox, ("Landscape", "Landscape"), ("Portrait", "Portrait"));
+        AddItems(OutputFormatComboBox, ("PNG", "png"), ("JPEG", "jpeg"), ("WebP", "webp"));
+
         InstructionStyleComboBox.SelectionChanged += InstructionStyleComboBox_SelectionChanged;
 
         InstructionsTextBox.AcceptsReturn = true;
@@ -479,6 +519,8 @@ public partial class MainWindow : Window
         GenerationProgressBar.Maximum = 100;
 
         GenerationDataGrid.MinHeight = 160;
+        SetUpGrid(GenerationDataGrid, GenerationItems,
+            ("#", "Number"), ("Fájl", "FileName"), ("Állapot", "Status"), ("Próba", "Attempts"), ("Hiba", "ErrorMessage"));
 
         LogTextBox.IsReadOnly = true;
         LogTextBox.AcceptsReturn = true;
@@ -539,9 +581,14 @@ public partial class MainWindow : Window
 
     private void BuildSettingsWorkspace()
     {
+        // "Magyar" is also a catalog row (the quiz language), so the tag keeps ApplyTo away from the
+        // native names; the items' own tags hold the language codes.
+        LanguageComboBox.Tag = "no-localize";
+        AddItems(LanguageComboBox, LocalizationService.SupportedLanguages.Select(language => (language.NativeName, (string?)language.Code)).ToArray());
         LanguageComboBox.SelectionChanged += LanguageComboBox_SelectionChanged;
         LanguageSettingsCard.Child = Labeled("Language", LanguageComboBox);
 
+        AddItems(ProviderComboBox, ("OpenAI", "openai"), ("Google Gemini", "gemini"));
         ProviderComboBox.SelectionChanged += ProviderComboBox_SelectionChanged;
 
         ApiKeyPasswordBox.PasswordChanged += ApiKeyPasswordBox_PasswordChanged;
@@ -575,16 +622,40 @@ public partial class MainWindow : Window
 
         var providerHelpLinks = new TextBlock { TextWrapping = TextWrapping.Wrap };
 
-        // Exactly nine help links are built, labelled "Help 1" to "Help 9", and all of them share
-        // one Click handler. The handler has to tell the links apart by their position or their
-        // content, so changing the count or the order changes which link opens which help.
-        for (var index = 0; index < 9; index++)
+        // Nine help links, four for OpenAI and five for Google Gemini, each group under its catalog
+        // heading. They share one Click handler, which opens the https address in the link's Tag.
+        foreach (var (heading, links) in new[]
+                 {
+                     ("OpenAI API beállítása", new[]
+                     {
+                         ("Regisztráció / bejelentkezés", "https://platform.openai.com/signup"),
+                         ("API-kulcsok", "https://platform.openai.com/api-keys"),
+                         ("Számlázás és kredit", OpenAiBillingUrl),
+                         ("Hivatalos útmutató", "https://platform.openai.com/docs")
+                     }),
+                     ("Google Gemini API beállítása", new[]
+                     {
+                         ("Regisztráció / bejelentkezés", "https://aistudio.google.com"),
+                         ("API-kulcsok", "https://aistudio.google.com/apikey"),
+                         ("Számlázás és kredit", GeminiBillingUrl),
+                         ("Kulcs útmutató", "https://ai.google.dev/gemini-api/docs/api-key"),
+                         ("Billing útmutató", "https://ai.google.dev/gemini-api/docs/billing")
+                     })
+                 })
         {
-            var providerHelpLink = new Hyperlink(new Run($"Help {index + 1}"));
-            providerHelpLink.Click += ProviderHelpLink_Click;
+            providerHelpLinks.Inlines.Add(new Bold(new Run(heading)));
+            providerHelpLinks.Inlines.Add(new LineBreak());
 
-            providerHelpLinks.Inlines.Add(providerHelpLink);
-            providerHelpLinks.Inlines.Add(new Run("  "));
+            foreach (var (label, url) in links)
+            {
+                var providerHelpLink = new Hyperlink(new Run(label)) { Tag = url };
+                providerHelpLink.Click += ProviderHelpLink_Click;
+
+                providerHelpLinks.Inlines.Add(providerHelpLink);
+                providerHelpLinks.Inlines.Add(new Run("  "));
+            }
+
+            providerHelpLinks.Inlines.Add(new LineBreak());
         }
 
         SettingsWorkspace.Content = CreateStack(
@@ -651,6 +722,33 @@ public partial class MainWindow : Window
                 VerticalAlignment = VerticalAlignment.Center
             },
             control);
+    }
+
+    /// <summary>
+    /// A null tag leaves the item without one, so GetComboTag falls back to its content.
+    /// </summary>
+    private static void AddItems(ComboBox comboBox, params (string Content, string? Tag)[] items)
+    {
+        foreach (var (content, tag) in items)
+        {
+            comboBox.Items.Add(new ComboBoxItem { Content = content, Tag = tag });
+        }
+    }
+
+    /// <summary>
+    /// The grid is read-only and shows only the given columns, each bound to one property of the
+    /// row. String headers are catalog rows that ApplyTo translates.
+    /// </summary>
+    private static void SetUpGrid(DataGrid grid, System.Collections.IEnumerable items, params (string Header, string Path)[] columns)
+    {
+        grid.ItemsSource = items;
+        grid.IsReadOnly = true;
+        grid.AutoGenerateColumns = false;
+
+        foreach (var (header, path) in columns)
+        {
+            grid.Columns.Add(new DataGridTextColumn { Header = header, Binding = new Binding(path) });
+        }
     }
 
     private static Button CreateButton(string content, RoutedEventHandler handler)

@@ -536,8 +536,7 @@ public partial class MainWindow : Window
         foreach (var item in items)
             GenerationItems.Add(item);
 
-        // Existence is checked against the single-file path, even for items that later write
-        // through jobs.
+        // Existence is checked against each item's target path.
         var existingCount = items.Count(item => File.Exists(item.FullPath));
         var jsonExportPath = string.Empty;
         var jsonExportImageBaseUrl = string.Empty;

@@ -23,7 +23,8 @@ public static partial class MathTextNormalizationService
 
         string text = DisplayMathRegex().Replace(value, "$1");
         text = InlineMathRegex().Replace(text, "$1");
-        text = text.Replace(@"\(", "").Replace(@"\)", "").Replace(@"\[", "").Replace(@"\]", "");
+        text = BracketMathRegex().Replace(text, match =>
+            match.Groups["math"].Value.IndexOfAny(['\\', '^', '_', '{', '}']) >= 0 ? match.Groups["math"].Value : match.Value);
 
         // Innermost groups first, so nested commands such as \frac{\sqrt{2}}{2} unwind in turns.
         string previous;
@@ -51,10 +52,15 @@ public static partial class MathTextNormalizationService
 
     /// <summary>
     /// A single-dollar pair counts as math only when the text inside does not start or end with a
-    /// space and no digit follows, so prices such as "$5 and $10" are left alone.
+    /// space and neither $ is glued to a letter, digit or another $ on its outer side, so prices
+    /// such as "$5 and $10" and shell variables such as "$HOME/$USER" are left alone.
     /// </summary>
-    [GeneratedRegex(@"\$(?=\S)(.+?)(?<=\S)\$(?!\d)")]
+    [GeneratedRegex(@"(?<![\p{L}\p{N}$])\$(?=\S)(.+?)(?<=\S)\$(?![\p{L}\p{N}$])")]
     private static partial Regex InlineMathRegex();
+
+    /// <summary>\(…\) and \[…\] are unwrapped only when they hold LaTeX, not a shell's \( … \).</summary>
+    [GeneratedRegex(@"\\(?:\((?<math>.+?)\\\)|\[(?<math>.+?)\\\])", RegexOptions.Singleline)]
+    private static partial Regex BracketMathRegex();
 
     [GeneratedRegex(@"\\(?:text|mathrm)\{([^{}]*)\}")]
     private static partial Regex TextRegex();

@@ -187,10 +187,13 @@ public sealed class AiStandInServer : IDisposable
         int count = int.Parse(Regex.Match(prompt, @"Create exactly (\d+)").Groups[1].Value);
         string topic = Regex.Match(prompt, @"TOPIC: (.*)").Groups[1].Value.Trim();
         Match position = Regex.Match(prompt, @"QUESTION POSITION: (\d+)");
-        int first = position.Success ? int.Parse(position.Groups[1].Value) : 1;
+        string Question(int number) => $"Question {number} about {topic}?";
+        // Without a position (a regenerated question), the first number not already in the prompt.
+        int first = position.Success ? int.Parse(position.Groups[1].Value)
+            : Enumerable.Range(1, int.MaxValue).First(number => !prompt.Contains(Question(number)));
         var questions = Enumerable.Range(first, count).Select(number => new
         {
-            q = $"Question {number} about {topic}?",
+            q = Question(number),
             options = Enumerable.Range(1, 4).Select(option => $"Answer {option} to question {number}").ToArray(),
             correct = number % 4,
             explanation = $"Answer {number % 4 + 1} is correct."

@@ -4,8 +4,9 @@
 // /openai/v1, models/{model}:generateContent under /gemini/v1beta. Every answer is computed from
 // the request: an image of the requested size and format (Gemini: JPEG from aspectRatio and
 // imageSize) filled with a colour from the prompt's hash; the requested number of questions built
-// from the prompt's TOPIC and QUESTION POSITION lines; an alt text sentence naming the sent
-// image's size and average colour. A missing API key gets 401 in the vendor's error shape.
+// from the prompt's TOPIC and QUESTION POSITION lines (without a position, from the first number
+// whose question the prompt does not list yet); an alt text sentence naming the sent image's size
+// and average colour. A missing API key gets 401 in the vendor's error shape.
 //
 // Test hooks, chosen by the API key: "rate-limited" gets 429 with Retry-After: 2,
 // "quota-exhausted" a 429 for used-up credit, "safety-blocked" the vendor's safety block.

@@ -83,8 +83,10 @@ public sealed class ServicesTests : IDisposable
     {
         Assert.Equal("Mennyi 3 × 1/2 + 2²?",
             MathTextNormalizationService.NormalizeGeneratedText(@" Mennyi $3 \times \frac{1}{2} + 2^2$? "));
-        const string plain = "Egy füzet $5, kettő $10: 3 × 4 = 12.";
-        Assert.Equal(plain, MathTextNormalizationService.NormalizeGeneratedText(plain));
+        Assert.Equal("What is 3/4 × 8? x²", MathTextNormalizationService.NormalizeGeneratedText(@"What is $\frac{3}{4} \times 8$? \(x^2\)"));
+        Assert.All(new[] { "Egy füzet $5, kettő $10: 3 × 4 = 12.", "What does echo $HOME/$USER print?",
+            @"find . \( -name ""*.txt"" -o -name ""*.md"" \) -print" },
+            plain => Assert.Equal(plain, MathTextNormalizationService.NormalizeGeneratedText(plain)));
     }
 
     [Fact]

@@ -83,7 +83,8 @@ public partial class MainWindow : Window
             return;
 
         // Cancelled up front, and _allowWindowClose lets the later Close() call pass straight
-        // through.
+        // through. That call is queued with Dispatcher.BeginInvoke, because WPF refuses Close()
+        // while the window is still inside its Closing event.
         e.Cancel = true;
 
         var result = MessageBox.Show(
@@ -98,7 +99,7 @@ public partial class MainWindow : Window
         if (result == MessageBoxResult.No)
         {
             _allowWindowClose = true;
-            Close();
+            _ = Dispatcher.BeginInvoke(Close);
             return;
         }
 
@@ -110,7 +111,7 @@ public partial class MainWindow : Window
             if (saved)
             {
                 _allowWindowClose = true;
-                Close();
+                _ = Dispatcher.BeginInvoke(Close);
             }
         }
         finally

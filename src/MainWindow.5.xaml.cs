@@ -333,6 +333,12 @@ public partial class MainWindow : Window
         if (!string.IsNullOrWhiteSpace(item.AltText))
             match.AltText = item.AltText;
         match.RefreshImageStatus();
+        // The open editor shows the new values, so a later save does not write its old alt text back.
+        if (ReferenceEquals(match, QuizQuestionsDataGrid.SelectedItem))
+        {
+            QuestionAltTextBox.Text = match.AltText;
+            LoadQuestionImagePreview(match);
+        }
         UpdateStudioSummary();
     }
 

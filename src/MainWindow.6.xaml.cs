@@ -262,17 +262,17 @@ public partial class MainWindow : Window
             button.Click += NavigationButton_Click;
         }
 
-        NavProjectButton.Content = "Project";
-        NavQuestionsButton.Content = CreateRow(new TextBlock { Text = "Questions" }, NavQuestionCountTextBlock);
-        NavImagesButton.Content = CreateRow(new TextBlock { Text = "Images" }, NavImageCountTextBlock);
+        NavProjectButton.Content = "Projekt";
+        NavQuestionsButton.Content = CreateRow(new TextBlock { Text = "Kérdések" }, NavQuestionCountTextBlock);
+        NavImagesButton.Content = CreateRow(new TextBlock { Text = "Képek" }, NavImageCountTextBlock);
         NavExportButton.Content = "Export";
-        NavSettingsButton.Content = "Settings";
-        NavHelpButton.Content = "Help";
-        NavUpdatesButton.Content = "Updates";
-        NavPrivacyButton.Content = "Privacy";
-        NavLicenseButton.Content = "License";
+        NavSettingsButton.Content = "Beállítások";
+        NavHelpButton.Content = "Súgó";
+        NavUpdatesButton.Content = "Frissítés";
+        NavPrivacyButton.Content = "Adatkezelési tájékoztató";
+        NavLicenseButton.Content = "Felhasználói szerződés";
 
-        InformationMenu.Header = "Information";
+        InformationMenu.Header = "Segítség és információ";
         InformationMenu.Content = CreateStack(NavHelpButton, NavUpdatesButton, NavPrivacyButton, NavLicenseButton);
 
         var navigation = CreateStack(
@@ -333,35 +333,35 @@ public partial class MainWindow : Window
         QuizGenerationProgressBar.Height = 8;
         QuizGenerationProgressBar.Maximum = 100;
 
-        GenerateQuizButton.Content = "Generate quiz";
+        GenerateQuizButton.Content = "Kérdések generálása";
         GenerateQuizButton.Click += GenerateQuizButton_Click;
 
         ProjectSaveStatusBorder.Child = ProjectSaveStatusTextBlock;
 
-        var questionsButton = CreateButton("Questions", NavigationButton_Click);
+        var questionsButton = CreateButton("Kérdések", NavigationButton_Click);
         questionsButton.Tag = "questions";
 
         ProjectWorkspace.Content = CreateStack(
-            Labeled("Title", ProjectTitleTextBox),
-            Labeled("Topic", ProjectTopicTextBox),
-            Labeled("Language", ProjectLanguageComboBox),
-            Labeled("Difficulty", ProjectDifficultyComboBox),
-            Labeled("Number of questions", ProjectQuestionCountTextBox),
-            Labeled("Target audience", ProjectTargetAudienceTextBox),
-            Labeled("Explanation", ProjectExplanationComboBox),
-            Labeled("Additional instructions", ProjectAdditionalInstructionsTextBox),
+            Labeled("Projekt / kvíz címe", ProjectTitleTextBox),
+            Labeled("Témakör", ProjectTopicTextBox),
+            Labeled("Kvíz nyelve", ProjectLanguageComboBox),
+            Labeled("Nehézség", ProjectDifficultyComboBox),
+            Labeled("Kérdések száma", ProjectQuestionCountTextBox),
+            Labeled("Célcsoport / évfolyam", ProjectTargetAudienceTextBox),
+            Labeled("Magyarázat", ProjectExplanationComboBox),
+            Labeled("További instrukció a kérdésekhez", ProjectAdditionalInstructionsTextBox),
             instructionsResizeThumb,
             QuizGenerationProviderTextBlock,
             QuizGenerationStatusTextBlock,
             QuizCostSummaryTextBlock,
             QuizGenerationProgressBar,
             GenerateQuizButton,
-            CreateButton("Open project", OpenProjectButton_Click),
-            CreateButton("Import JSON", ImportJsonButton_Click),
-            CreateButton("Import package", ImportPackageButton_Click),
+            CreateButton("Projekt megnyitása…", OpenProjectButton_Click),
+            CreateButton("RapidQuizMaker JSON import…", ImportJsonButton_Click),
+            CreateButton("RapidQuizMaker ZIP import…", ImportPackageButton_Click),
             ProjectSummaryTextBlock,
-            CreateButton("New project", NewProjectButton_Click),
-            CreateButton("Save project", SaveProjectButton_Click),
+            CreateButton("Új projekt", NewProjectButton_Click),
+            CreateButton("Projekt mentése", SaveProjectButton_Click),
             ProjectSaveStatusBorder,
             questionsButton);
     }
@@ -377,9 +377,9 @@ public partial class MainWindow : Window
         QuestionEditorTextBox.TextWrapping = TextWrapping.Wrap;
         QuestionEditorTextBox.MinHeight = 60;
 
-        RegenerateQuestionImageButton.Content = "Regenerate image";
+        RegenerateQuestionImageButton.Content = "Kép generálása / újragenerálása";
         RegenerateQuestionImageButton.Click += RegenerateQuestionImageButton_Click;
-        ReplaceQuestionImageButton.Content = "Replace image";
+        ReplaceQuestionImageButton.Content = "Kép cseréje fájlból…";
         ReplaceQuestionImageButton.Click += ReplaceQuestionImageButton_Click;
 
         // All four radio buttons share one group name, so WPF keeps only one correct answer
@@ -398,16 +398,16 @@ public partial class MainWindow : Window
         QuestionExplanationTextBox.AcceptsReturn = true;
         QuestionExplanationTextBox.TextWrapping = TextWrapping.Wrap;
 
-        MarkReviewedButton.Content = "Mark as reviewed";
+        MarkReviewedButton.Content = "Ellenőrzött";
         MarkReviewedButton.Click += MarkReviewedButton_Click;
-        RegenerateQuestionButton.Content = "Regenerate question";
+        RegenerateQuestionButton.Content = "Újragenerálás";
         RegenerateQuestionButton.Click += RegenerateQuestionButton_Click;
-        SaveQuestionButton.Content = "Save question";
+        SaveQuestionButton.Content = "Mentés";
         SaveQuestionButton.Click += SaveQuestionButton_Click;
 
         var listToolbar = CreateRow(
-            CreateButton("Add question", AddQuestionButton_Click),
-            CreateButton("Delete question", DeleteQuestionButton_Click),
+            CreateButton("+ Új kérdés", AddQuestionButton_Click),
+            CreateButton("Kijelölt törlése", DeleteQuestionButton_Click),
             EditorQuestionCountTextBlock);
 
         var listPanel = new DockPanel { Margin = new Thickness(4) };
@@ -436,7 +436,7 @@ public partial class MainWindow : Window
                 CreateRow(CorrectBButton, OptionBTextBox),
                 CreateRow(CorrectCButton, OptionCTextBox),
                 CreateRow(CorrectDButton, OptionDTextBox),
-                Labeled("Explanation", QuestionExplanationTextBox),
+                Labeled("Magyarázat", QuestionExplanationTextBox),
                 Labeled("Alt text", QuestionAltTextBox),
                 CreateRow(MarkReviewedButton, RegenerateQuestionButton, SaveQuestionButton))
         };
@@ -456,7 +456,7 @@ public partial class MainWindow : Window
         StartNumberTextBox.PreviewTextInput += StartNumberTextBox_PreviewTextInput;
         StartNumberTextBox.TextChanged += StartNumberTextBox_TextChanged;
 
-        BrowseOutputFolderButton.Content = "Browse...";
+        BrowseOutputFolderButton.Content = "Tallózás…";
         BrowseOutputFolderButton.Click += BrowseOutputFolderButton_Click;
 
         // Every technical combo box that affects image output shares one handler, so a change to
@@ -486,26 +486,26 @@ public partial class MainWindow : Window
         InstructionsTextBox.MinHeight = 60;
         InstructionsTextBox.TextChanged += InstructionsTextBox_TextChanged;
 
-        JsonGenerationCheckBox.Content = "Generate JSON";
+        JsonGenerationCheckBox.Content = "Képmanifest JSON";
         // Checked and Unchecked go to the same handler, so it has to read IsChecked rather than
         // assume which way the box changed.
         JsonGenerationCheckBox.Checked += JsonGenerationCheckBox_Changed;
         JsonGenerationCheckBox.Unchecked += JsonGenerationCheckBox_Changed;
 
         JsonOptionsBorder.Child = CreateStack(
-            Labeled("Image base URL", ImageBaseUrlTextBox),
-            Labeled("JSON file name", JsonFileNameTextBox));
+            Labeled("Képek alap URL-je", ImageBaseUrlTextBox),
+            Labeled("Képmanifest fájlnév", JsonFileNameTextBox));
 
         QuestionsTextBox.AcceptsReturn = true;
         QuestionsTextBox.TextWrapping = TextWrapping.Wrap;
         QuestionsTextBox.MinHeight = 160;
         QuestionsTextBox.TextChanged += QuestionsTextBox_TextChanged;
 
-        RetryFailedButton.Content = "Retry failed";
+        RetryFailedButton.Content = "Hibásak újra";
         RetryFailedButton.Click += RetryFailedButton_Click;
-        StopButton.Content = "Stop";
+        StopButton.Content = "Leállítás";
         StopButton.Click += StopButton_Click;
-        GenerateButton.Content = "Generate";
+        GenerateButton.Content = "Generálás";
         GenerateButton.Click += GenerateButton_Click;
 
         CostSummaryHyperlink.Inlines.Add(CostSummaryRun);
@@ -530,19 +530,19 @@ public partial class MainWindow : Window
 
         ImagesWorkspace.Content = CreateStack(
             ImageGenerationProviderTextBlock,
-            Labeled("File name pattern", FilePatternTextBox),
-            Labeled("Start number", StartNumberTextBox),
+            Labeled("Fájlnévminta", FilePatternTextBox),
+            Labeled("Számozás ettől", StartNumberTextBox),
             FilePreviewTextBlock,
-            CreateRow(new TextBlock { Text = "Output folder", Width = 160 }, BrowseOutputFolderButton, OutputFolderTextBox),
+            CreateRow(new TextBlock { Text = "Kimeneti mappa", Width = 160 }, BrowseOutputFolderButton, OutputFolderTextBox),
             RangePreviewTextBlock,
             TechnicalSummaryTextBlock,
-            Labeled("Aspect ratio", AspectRatioComboBox),
-            Labeled("Orientation", OrientationComboBox),
-            Labeled("Resolution", ResolutionComboBox),
-            Labeled("Quality", QualityComboBox),
-            Labeled("Output format", OutputFormatComboBox),
-            Labeled("Instruction style", InstructionStyleComboBox),
-            Labeled("Instructions", InstructionsTextBox),
+            Labeled("Oldalarány", AspectRatioComboBox),
+            Labeled("Tájolás", OrientationComboBox),
+            Labeled("Méret / Resolution", ResolutionComboBox),
+            Labeled("Minőség", QualityComboBox),
+            Labeled("Kimeneti formátum", OutputFormatComboBox),
+            Labeled("Instrukciós stílus", InstructionStyleComboBox),
+            Labeled("Instrukciók", InstructionsTextBox),
             JsonGenerationCheckBox,
             QuestionCountTextBlock,
             JsonOptionsBorder,
@@ -550,7 +550,7 @@ public partial class MainWindow : Window
             StatusTextBlock,
             SummaryTextBlock,
             CreateRow(
-                CreateButton("Open output folder", OpenOutputFolderButton_Click),
+                CreateButton("Mappa megnyitása", OpenOutputFolderButton_Click),
                 RetryFailedButton,
                 StopButton,
                 GenerateButton),
@@ -563,20 +563,20 @@ public partial class MainWindow : Window
 
     private void BuildExportWorkspace()
     {
-        ExportJsonButton.Content = "Export JSON";
+        ExportJsonButton.Content = "RapidQuizMaker JSON exportálása";
         ExportJsonButton.Click += ExportJsonButton_Click;
-        ExportPackageButton.Content = "Export package";
+        ExportPackageButton.Content = "RapidQuizMaker ZIP exportálása";
         ExportPackageButton.Click += ExportPackageButton_Click;
 
         ExportWorkspace.Content = CreateStack(
             ExportQuestionSummaryTextBlock,
             ExportImageSummaryTextBlock,
             ExportValidationSummaryTextBlock,
-            Labeled("Image base URL", ExportImageBaseUrlTextBox),
+            Labeled("JSON képek alap URL-je", ExportImageBaseUrlTextBox),
             CreateRow(
                 ExportJsonButton,
                 ExportPackageButton,
-                CreateButton("Save project", SaveProjectButton_Click)));
+                CreateButton("Projekt mentése", SaveProjectButton_Click)));
     }
 
     private void BuildSettingsWorkspace()
@@ -586,7 +586,7 @@ public partial class MainWindow : Window
         LanguageComboBox.Tag = "no-localize";
         AddItems(LanguageComboBox, LocalizationService.SupportedLanguages.Select(language => (language.NativeName, (string?)language.Code)).ToArray());
         LanguageComboBox.SelectionChanged += LanguageComboBox_SelectionChanged;
-        LanguageSettingsCard.Child = Labeled("Language", LanguageComboBox);
+        LanguageSettingsCard.Child = Labeled("Language / Nyelv", LanguageComboBox);
 
         AddItems(ProviderComboBox, ("OpenAI", "openai"), ("Google Gemini", "gemini"));
         ProviderComboBox.SelectionChanged += ProviderComboBox_SelectionChanged;
@@ -600,6 +600,7 @@ public partial class MainWindow : Window
         ApiKeyVisibleTextBox.TextChanged += ApiKeyVisibleTextBox_TextChanged;
         ApiKeyVisibleTextBox.LostFocus += ApiKeyInput_LostFocus;
 
+        ApiKeyPlaceholder.Text = "API kulcs";
         // With hit-testing off, the placeholder can lie over the key input without stealing focus
         // or mouse clicks.
         ApiKeyPlaceholder.IsHitTestVisible = false;
@@ -614,10 +615,10 @@ public partial class MainWindow : Window
         apiKeyInput.Children.Add(ApiKeyVisibleTextBox);
         apiKeyInput.Children.Add(ApiKeyPlaceholder);
 
-        ShowKeyButton.Content = "Show";
+        ShowKeyButton.Content = "Mutat";
         ShowKeyButton.Click += ShowKeyButton_Click;
 
-        BrowseKeyFileButton.Content = "Browse...";
+        BrowseKeyFileButton.Content = "Tallózás…";
         BrowseKeyFileButton.Click += BrowseKeyFileButton_Click;
 
         var providerHelpLinks = new TextBlock { TextWrapping = TextWrapping.Wrap };
@@ -660,10 +661,10 @@ public partial class MainWindow : Window
 
         SettingsWorkspace.Content = CreateStack(
             LanguageSettingsCard,
-            Labeled("Provider", ProviderComboBox),
+            Labeled("AI provider", ProviderComboBox),
             ModelInfoTextBlock,
-            CreateRow(new TextBlock { Text = "API key", Width = 160 }, ShowKeyButton, apiKeyInput),
-            CreateRow(new TextBlock { Text = "Key file", Width = 160 }, BrowseKeyFileButton, KeyFilePathTextBox),
+            CreateRow(new TextBlock { Text = "API kulcs", Width = 160 }, ShowKeyButton, apiKeyInput),
+            CreateRow(new TextBlock { Text = "Kulcsfájl", Width = 160 }, BrowseKeyFileButton, KeyFilePathTextBox),
             KeyFileStatusTextBlock,
             providerHelpLinks);
 
@@ -737,7 +738,8 @@ public partial class MainWindow : Window
 
     /// <summary>
     /// The grid is read-only and shows only the given columns, each bound to one property of the
-    /// row. String headers are catalog rows that ApplyTo translates.
+    /// row. String headers are catalog rows that ApplyTo translates; string cells pass through
+    /// LocalizationService.Translate, so Items.Refresh shows them in the current language.
     /// </summary>
     private static void SetUpGrid(DataGrid grid, System.Collections.IEnumerable items, params (string Header, string Path)[] columns)
     {
@@ -747,8 +749,17 @@ public partial class MainWindow : Window
 
         foreach (var (header, path) in columns)
         {
-            grid.Columns.Add(new DataGridTextColumn { Header = header, Binding = new Binding(path) });
+            grid.Columns.Add(new DataGridTextColumn { Header = header, Binding = new Binding(path) { Converter = new TranslatedCellConverter() } });
         }
+    }
+
+    private sealed class TranslatedCellConverter : IValueConverter
+    {
+        public object? Convert(object? value, Type targetType, object? parameter, System.Globalization.CultureInfo culture) =>
+            value is string text ? LocalizationService.Translate(text) : value;
+
+        public object? ConvertBack(object? value, Type targetType, object? parameter, System.Globalization.CultureInfo culture) =>
+            Binding.DoNothing;
     }
 
     private static Button CreateButton(string content, RoutedEventHandler handler)

@@ -310,7 +310,10 @@ public partial class MainWindow : Window
             selected.ImageFileName = string.Empty;
             selected.ImageUrl = string.Empty;
             selected.AltText = string.Empty;
-            LoadQuestionEditor(selected);
+            // The grid stays enabled during the call, so the editor is reloaded only while it still
+            // shows the regenerated question.
+            if (ReferenceEquals(selected, QuizQuestionsDataGrid.SelectedItem))
+                LoadQuestionEditor(selected);
             SyncQuestionTextFromProject();
             UpdateStudioSummary();
         }

@@ -595,7 +595,11 @@ public static class LocalizationService
                 case TextBlock textBlock: ApplyTextBlock(textBlock); break;
                 // Only string content is translated. Content that is an element is left alone and
                 // reached through the logical-children walk below.
-                case ContentControl control when control.Content is string: ApplyContent(control); break;
+                case ContentControl control when control.Content is string:
+                    ApplyContent(control);
+                    // A headered control whose content is text too still gets its header translated.
+                    if (control is HeaderedContentControl headered && headered.Header is string) ApplyHeader(headered);
+                    break;
                 case HeaderedContentControl control when control.Header is string: ApplyHeader(control); break;
             }
 

@@ -38,11 +38,11 @@ public partial class MainWindow : Window
             jsonGenerationEnabled ||
             QuizQuestions.Count > 0;
 
-        var exportDirectory = string.Empty;
         var jsonPath = string.Empty;
+        var imageBaseUrl = string.Empty;
 
         if (jsonGenerationEnabled &&
-            !TryGetJsonExportSettings(out exportDirectory, out jsonPath))
+            !TryGetJsonExportSettings(out jsonPath, out imageBaseUrl))
         {
             return;
         }
@@ -54,8 +54,8 @@ public partial class MainWindow : Window
             try
             {
                 await SaveJsonManifestAsync(
-                    exportDirectory,
                     jsonPath,
+                    imageBaseUrl,
                     CancellationToken.None);
             }
             catch (Exception ex) when (
@@ -80,7 +80,7 @@ public partial class MainWindow : Window
         ClearRunWarning();
 
         var jsonModelText = jsonGenerationEnabled
-            ? LF(", JSON: {0}, képleíró modell: {1}", Path.GetFileName(exportDirectory), descriptionProvider.ModelDescription)
+            ? LF(", JSON: {0}, képleíró modell: {1}", Path.GetFileName(jsonPath), descriptionProvider.ModelDescription)
             : collectQuizQuestionsInMemory
                 ? LF(", képleíró modell: {0}", descriptionProvider.ModelDescription)
                 : string.Empty;
@@ -223,8 +223,8 @@ public partial class MainWindow : Window
                         // The manifest is rewritten after every item, so progress already made
                         // survives a crash or a stop part-way through the run.
                         await SaveJsonManifestAsync(
-                            exportDirectory,
                             jsonPath,
+                            imageBaseUrl,
                             cancellationToken);
                     }
 

@@ -647,9 +647,7 @@ public partial class MainWindow : Window
         Func<Task<T>> operation,
         CancellationToken cancellationToken)
     {
-        const int maxTransientAttempts = 3;
-
-        for (var attempt = 1; attempt <= maxTransientAttempts; attempt++)
+        for (var attempt = 1; attempt <= MaxAttempts; attempt++)
         {
             cancellationToken.ThrowIfCancellationRequested();
             // Attempts counts calls to the provider for this item, starting at 1 on each
@@ -665,7 +663,7 @@ public partial class MainWindow : Window
                 when (ex.IsTransient
                       && !IsSafetyViolation(ex)
                       && !IsCreditOrQuotaIssue(ex)
-                      && attempt < maxTransientAttempts)
+                      && attempt < MaxAttempts)
             {
                 item.Status = "↻ Újrapróbálás";
 
@@ -683,7 +681,7 @@ public partial class MainWindow : Window
                     L(operationName),
                     item.FileName,
                     attempt,
-                    maxTransientAttempts,
+                    MaxAttempts,
                     Math.Ceiling(delay.TotalSeconds),
                     CompactError(ex.Message)));
 

@@ -42,18 +42,16 @@ public partial class MainWindow : Window
         int requestedCount,
         CancellationToken cancellationToken)
     {
-        const int maxAttempts = 3;
-
         // Only transient ProviderExceptions are retried, and only while attempts remain. On the
         // third attempt the filter no longer matches, so that failure propagates to the caller
         // unchanged.
-        for (var attempt = 1; attempt <= maxAttempts; attempt++)
+        for (var attempt = 1; attempt <= MaxAttempts; attempt++)
         {
             try
             {
                 return await operation();
             }
-            catch (ProviderException ex) when (ex.IsTransient && attempt < maxAttempts)
+            catch (ProviderException ex) when (ex.IsTransient && attempt < MaxAttempts)
             {
                 // A server-supplied RetryAfter takes priority. Otherwise the wait doubles per
                 // attempt: 2 s after the first failure, 4 s after the second.

@@ -327,10 +327,9 @@ public partial class MainWindow : Window
             return;
         }
 
-        int requestedCount;
         // Accepted range is 1 to 200 inclusive; anything non-numeric or outside it stops before
         // any request is made.
-        if (!int.TryParse(ProjectQuestionCountTextBox.Text.Trim(), out requestedCount) || requestedCount < 1 || requestedCount > 200)
+        if (!int.TryParse(ProjectQuestionCountTextBox.Text.Trim(), out int requestedCount) || requestedCount < 1 || requestedCount > 200)
         {
             ShowValidationError("A kérdések száma 1 és 200 közötti egész szám legyen.");
             return;

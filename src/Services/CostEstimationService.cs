@@ -103,8 +103,8 @@ public static class CostEstimationService
             ? GeminiQuizOutputPricePerMillionTokens
             : OpenAiQuizOutputPricePerMillionTokens;
 
-        return ((decimal)totalInputTokens * inputPrice / 1_000_000m) +
-               ((decimal)outputTokens * outputPrice / 1_000_000m);
+        return (totalInputTokens * inputPrice / 1_000_000m) +
+               (outputTokens * outputPrice / 1_000_000m);
     }
 
     public static string FormatUsd(decimal value)
@@ -168,7 +168,7 @@ public static class CostEstimationService
         // Scales the quality's patch count by the shorter side and divides by the longer side with
         // rounding. At 1024x1536 with medium quality, (2 × 48 × 1024 + 1536) / 3072 gives 32.
         var generationBasePatches =
-            (long)basePatchesPerImage * (long)smaller;
+            (long)basePatchesPerImage * smaller;
 
         var generationShrink =
             (int)((2L * generationBasePatches + larger) /

@@ -219,11 +219,11 @@ public partial class MainWindow : Window
             return;
 
         // A base URL is required only when at least one question image exists on disk.
-        var hasRelImages = QuizQuestions.Any(q => File.Exists(q.ImageFullPath));
+        var hasImageFiles = QuizQuestions.Any(q => File.Exists(q.ImageFullPath));
 
         var imgBaseUrl = ExportImageBaseUrlTextBox.Text.Trim();
         // On success the normalized URL replaces the typed one, and that is what the export uses.
-        if (hasRelImages &&
+        if (hasImageFiles &&
             !JsonManifestService.TryNormalizeBaseUrl(imgBaseUrl, out imgBaseUrl, out var imgUrlError))
         {
             ShowValidationError(imgUrlError);

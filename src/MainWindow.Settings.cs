@@ -455,11 +455,11 @@ public partial class MainWindow
         {
             // Capitalises the first letter of the quality tag, so "high" becomes "High". This
             // assumes a non-empty tag, which the whitespace check ensures.
-            var q = string.IsNullOrWhiteSpace(options.Quality)
+            var qualityLabel = string.IsNullOrWhiteSpace(options.Quality)
                 ? "Medium"
                 : char.ToUpperInvariant(options.Quality[0]) + options.Quality[1..];
 
-            return $"{providerPrefix}{options.AspectRatio} • {L(options.Orientation)} • {options.OpenAiSize.Replace("x", "×")} • {q} • {outputLabel}";
+            return $"{providerPrefix}{options.AspectRatio} • {L(options.Orientation)} • {options.OpenAiSize.Replace("x", "×")} • {qualityLabel} • {outputLabel}";
         }
 
         // The note is added for every Gemini format except JPEG, because it describes converting

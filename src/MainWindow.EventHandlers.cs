@@ -36,7 +36,7 @@ public partial class MainWindow : Window
             // The snapshot is taken after the image defaults are applied, so those defaults do not
             // count as unsaved changes.
             _savedProjectSignature = CreateProjectStateSignature();
-            ProjectSaveStatusBorder.Visibility = System.Windows.Visibility.Collapsed;
+            ProjectSaveStatusBorder.Visibility = Visibility.Collapsed;
             Log(LF("Projekt megnyitva: {0}", Path.GetFileName(dialog.FileName)));
         }
         catch (Exception ex)

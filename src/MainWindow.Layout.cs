@@ -62,7 +62,7 @@ public partial class MainWindow : Window
     private DataGrid QuizQuestionsDataGrid = new();
     private TextBlock QuestionEditorAiProviderTextBlock = new();
     private TextBox QuestionEditorTextBox = new();
-    private System.Windows.Controls.Image QuestionImagePreview = new();
+    private Image QuestionImagePreview = new();
     private TextBlock QuestionImagePlaceholderTextBlock = new();
     private Button RegenerateQuestionImageButton = new();
     private Button ReplaceQuestionImageButton = new();

@@ -59,7 +59,7 @@ public partial class MainWindow : Window
 
     public ObservableCollection<GenerationItem> GenerationItems { get; } = new();
     public ObservableCollection<QuizQuestionPreviewItem> QuestionPreviewItems { get; } = new();
-    public ObservableCollection<Models.QuizQuestion> QuizQuestions { get; } = new();
+    public ObservableCollection<QuizQuestion> QuizQuestions { get; } = new();
 
     public MainWindow()
     {

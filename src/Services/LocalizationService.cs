@@ -615,7 +615,7 @@ public static class LocalizationService
             }
             // DataGrid columns are not part of the logical tree, so their string headers must be
             // handled here or they would never be translated.
-            if (target is System.Windows.Controls.DataGrid grid)
+            if (target is DataGrid grid)
                 foreach (var column in grid.Columns)
                     if (column.Header is string header)
                     {
@@ -626,7 +626,7 @@ public static class LocalizationService
 
             // Items that are themselves elements can also be logical children and be visited
             // twice. This is harmless, because each visit translates from the same stored source.
-            if (target is System.Windows.Controls.ItemsControl itemsControl)
+            if (target is ItemsControl itemsControl)
                 foreach (var item in itemsControl.Items)
                     if (item is DependencyObject dependency)
                         ApplyRecursive(dependency);

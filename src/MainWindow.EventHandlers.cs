@@ -8,7 +8,6 @@ using Microsoft.Win32;
 using QuizImageGenerator.Models;
 using QuizImageGenerator.Providers;
 using QuizImageGenerator.Services;
-using System.Security.Cryptography;
 
 namespace QuizImageGenerator;
 

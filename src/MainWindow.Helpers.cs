@@ -1,4 +1,3 @@
-using Microsoft.Win32;
 using QuizImageGenerator.Models;
 using QuizImageGenerator.Providers;
 using QuizImageGenerator.Services;
@@ -6,12 +5,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
-using System.Windows.Controls;
 
 namespace QuizImageGenerator;
 

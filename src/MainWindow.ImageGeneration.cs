@@ -1,11 +1,8 @@
-using Microsoft.Win32;
 using QuizImageGenerator.Models;
 using QuizImageGenerator.Providers;
 using QuizImageGenerator.Services;
 using System.IO;
-using System.Text.Json;
 using System.Windows;
-using WpfButton = System.Windows.Controls.Button;
 
 namespace QuizImageGenerator;
 

@@ -1,8 +1,5 @@
-using Microsoft.Win32;
 using QuizImageGenerator.Models;
-using QuizImageGenerator.Providers;
 using QuizImageGenerator.Services;
-using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
@@ -10,9 +7,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Documents;
 using System.Windows.Input;
-using SysColor = System.Windows.Media.Color;
-using System.Windows.Media;
-using System.Windows.Threading;
 
 namespace QuizImageGenerator;
 

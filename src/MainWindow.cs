@@ -1,10 +1,7 @@
 using System.Collections.ObjectModel;
-using System.Net.NetworkInformation;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using System.Windows.Media.Animation;
-using Microsoft.Win32;
 using QuizImageGenerator.Models;
 using QuizImageGenerator.Providers;
 using QuizImageGenerator.Services;
